@@ -33,6 +33,7 @@ public class DialogueManager : MonoBehaviour
         Interactable_Dialogue.isInDialogue = true;
         Debug.Log("StartDialogue");
         Debug.Log("Talking with " + dialogue.name);
+        npcName.text = dialogue.name;
 
         // The queue is also created here in case this is called before Start has run.
         if(sentences == null)
