@@ -96,7 +96,7 @@ public class RuleTests
         {
             Assert.True(hits[i] - hits[i - 1] >= 0.5f - 0.001f);
         }
-        Assert.Equal(health.ToString(), Text("health"));
+        Assert.Equal(manager.GetHealth().ToString(), Text("health"));
 
         Wait(1.5f);
         Assert.Equal(0, manager.GetHealth());
