@@ -139,6 +139,7 @@ namespace UnityEngine
         internal static void Step()
         {
             List<Collider2D> colliders = new List<Collider2D>();
+            List<Rigidbody2D> bodies = new List<Rigidbody2D>();
             foreach (GameObject go in Engine.objects)
             {
                 if (go.activeInHierarchy)
@@ -147,13 +148,14 @@ namespace UnityEngine
                     colliders.AddRange(go.GetComponents<Collider2D>().FindAll(c => c.enabled));
                 }
             }
+            colliders.ForEach(c => bodies.Add(c.attachedRigidbody));
             HashSet<(Collider2D, Collider2D)> now = new HashSet<(Collider2D, Collider2D)>();
             for (int i = 0; i < colliders.Count; i++)
             {
                 for (int j = i + 1; j < colliders.Count; j++)
                 {
                     Collider2D a = colliders[i], b = colliders[j];
-                    Rigidbody2D ra = a.attachedRigidbody, rb = b.attachedRigidbody;
+                    Rigidbody2D ra = bodies[i], rb = bodies[j];
                     if ((ra != null || rb != null) && !ReferenceEquals(ra, rb) && Overlap(a, b))
                     {
                         now.Add((a, b));

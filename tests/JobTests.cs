@@ -262,16 +262,6 @@ public class JobTests
         Assert.False(Obj("text_canvas").activeSelf);
     }
 
-    internal static void StartLineGame()
-    {
-        Begin();
-        FinishOpening();
-        Hold(0.6f, KeyCode.A);
-        Hold(1, KeyCode.S);
-        Click();
-        Wait(0.6f);
-    }
-
     static void StartMasher()
     {
         Begin();
@@ -288,25 +278,5 @@ public class JobTests
         Hold(1.1f, KeyCode.D);
         Click();
         Wait(0.6f);
-    }
-
-    /// <summary>Starts the run with W, then holds W while the cursor is headed below y and lets it fall above.</summary>
-    internal static void Steer(float y, float seconds, System.Func<bool> whilst)
-    {
-        Press(KeyCode.W);
-        Rigidbody2D cursor = Obj("cursor").GetComponent<Rigidbody2D>();
-        for (int frame = 0; frame < seconds * 50 && whilst(); frame++)
-        {
-            if (cursor.position.y + cursor.velocity.y * 0.25f < y)
-            {
-                Input.Hold(KeyCode.W);
-            }
-            else
-            {
-                Input.Release(KeyCode.W);
-            }
-            Engine.Frame();
-        }
-        Input.Release(KeyCode.W);
     }
 }

@@ -44,4 +44,34 @@ static class Play
     public static T Get<T>(string name) => Obj(name).GetComponent<T>();
     public static string Text(string name) => Get<TMP_Text>(name).text;
     public static Vector3 Position(string name) => Obj(name).transform.position;
+
+    public static void StartLineGame()
+    {
+        Begin();
+        FinishOpening();
+        Hold(0.6f, KeyCode.A);
+        Hold(1, KeyCode.S);
+        Click();
+        Wait(0.6f);
+    }
+
+    /// <summary>Starts the run with W, then holds W while the cursor is headed below y and lets it fall above.</summary>
+    public static void Steer(float y, float seconds, System.Func<bool> whilst)
+    {
+        Press(KeyCode.W);
+        Rigidbody2D cursor = Obj("cursor").GetComponent<Rigidbody2D>();
+        for (int frame = 0; frame < seconds * 50 && whilst(); frame++)
+        {
+            if (cursor.position.y + cursor.velocity.y * 0.25f < y)
+            {
+                Input.Hold(KeyCode.W);
+            }
+            else
+            {
+                Input.Release(KeyCode.W);
+            }
+            Engine.Frame();
+        }
+        Input.Release(KeyCode.W);
+    }
 }

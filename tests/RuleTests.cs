@@ -78,11 +78,11 @@ public class RuleTests
     [Fact]
     public void TouchingALineCostsHealthOncePerCooldownAndAKillZoneEndsTheRunAtZero()
     {
-        JobTests.StartLineGame();
+        StartLineGame();
         MiniGameManager manager = Get<MiniGameManager>("minigame1");
         List<float> hits = new List<float>();
         float health = manager.GetHealth();
-        JobTests.Steer(1.5f, 3, () =>
+        Steer(1.5f, 3, () =>
         {
             if (manager.GetHealth() < health)
             {
