@@ -29,6 +29,7 @@ public class Interactable_Dialogue_Demon1 : Interactable_Dialogue
     public override void TriggerDialogue()
     {
         Debug.Log("Triggered Dialog");
+        day = GameManager.Instance.day;
 
         if (conditionQuest != null && conditionQuest.isDone)
         {

@@ -99,6 +99,11 @@ public class JobTests
         Click();
         Wait(0.5f);
         Assert.Equal("Did you find Dan?", Text("dialogue_text"));
+
+        Scene.Build();
+        Get<GameManager>("GameManager").day = 1;
+        FinishOpening();
+        Assert.False(Get<TalkQuest>("talk_demon").isDone);
     }
 
     [Fact]
