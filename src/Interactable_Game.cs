@@ -79,7 +79,7 @@ public class Interactable_Game : MonoBehaviour
             manager3.EnableMiniGame();
         }
 
-        // Set for every mode, though Update only reads the first manager's health.
-        readScore = true;
+        // Only the first mini-game leaves a health for Update to read as the score.
+        readScore = gameMode == 0;
     }
 }

@@ -125,6 +125,12 @@ public class JobTests
         Assert.Equal((int)manager.GetHealth(), score);
         Assert.True(score >= 10);
         Assert.Equal(score.ToString(), Text("prisoner_a_score"));
+
+        Interactable_Game prisonerB = Get<Interactable_Game>("prisoner_b");
+        prisonerB.gameMode = 2;
+        prisonerB.Interact();
+        Wait(0.6f);
+        Assert.Equal(0, Get<PersuationScore>("prisoner_b").getScore());
     }
 
     [Fact]
