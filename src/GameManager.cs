@@ -40,11 +40,6 @@ public class GameManager : MonoBehaviour
 
     private void Start()
     {
-        isCounting = false;
-        setCanvas();
-        resetTimer();
-        fader.FadeIn();
-
         //new generated id is saved before i++ in variable actualID  
         actualID = id;
         id++;
@@ -54,8 +49,13 @@ public class GameManager : MonoBehaviour
         if (actualID > 0)
         {
             Destroy(this.gameObject);
+            return;
         }
 
+        isCounting = false;
+        setCanvas();
+        resetTimer();
+        fader.FadeIn();
 
         //n-Tag
         if (day != 0)

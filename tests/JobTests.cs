@@ -201,6 +201,9 @@ public class JobTests
         FinishOpening();
         Wait(1);
         Assert.Equal("1:00", Text("timer"));
+        GameManager secondManager = new GameObject("next_scene").AddComponent<GameManager>();
+        secondManager.maxTime = 60;
+        secondManager.fader = Get<PanelFader>("fader");
         Wait(1);
         Assert.Equal("0:59", Text("timer"));
         Hold(1, KeyCode.D);
