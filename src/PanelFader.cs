@@ -46,8 +46,9 @@ public class PanelFader : MonoBehaviour
         }
 
         // FadeOut runs half a second after the panel reaches full opacity.
-        if (currentAlpha >= 1)
+        if (currentAlpha >= 1 && !fadedIn)
         {
+            fadedIn = true;
             Invoke("FadeOut", 0.5f);
         }
 
