@@ -121,25 +121,25 @@ public class FightManager : MonoBehaviour
 
     private void FightRound(){
 
-        bool demonSurvived = false;
-        bool prisonerSurvived = false;
+        bool demonDied = false;
+        bool prisonerDied = false;
 
 
         // The int overload of Random.Range excludes 11, so the roll is 1 to 10. A strength of 0.35
         // gives 3.5, which passes on rolls 1 to 3, a 3 in 10 chance.
-        demonSurvived = demons[currentDemon]*10 >= Random.Range(1, 11);
-        prisonerSurvived = prisoner[currentPrisoner]*10 >= Random.Range(1, 11);
+        demonDied = demons[currentDemon]*10 >= Random.Range(1, 11);
+        prisonerDied = prisoner[currentPrisoner]*10 >= Random.Range(1, 11);
 
-        if(demonSurvived){
+        if(demonDied){
             currentDemon --; 
 
         }
-        if(prisonerSurvived){
+        if(prisonerDied){
             currentPrisoner --;
         }
 
-        lastFightPrisonerDead = prisonerSurvived;
-        lastFightDemonDead = demonSurvived;
+        lastFightPrisonerDead = prisonerDied;
+        lastFightDemonDead = demonDied;
 
         // The prisoner check comes first, so if both indices drop below zero in the same round,
         // won becomes 1.
