@@ -20,16 +20,16 @@ public class CountViableNPCs : MonoBehaviour
     /// </summary>
     public int CountPrisoner()
     {
-        int prisonerScore = 0;
+        int prisonerCount = 0;
         for(int i = 0; i < transform.childCount; i++)
         {
             GameObject go = transform.GetChild(i).gameObject;
             if(go.GetComponent<PersuationScore>() != null && go.GetComponent<PersuationScore>().getScore() >= 10)
             {
-                prisonerScore++;
+                prisonerCount++;
             }
         }
-        return prisonerScore;
+        return prisonerCount;
 
     }
 }
