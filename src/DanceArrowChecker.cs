@@ -4,7 +4,7 @@ public class DanceArrowChecker : MonoBehaviour
 {
     GameObject currentObject;
     KeyCode currentCode;
-    int lastState;
+    int lastDirection;
     public AudioSource audio;
 
     public DanceDanceSpriteManager spriteManager;
@@ -28,7 +28,7 @@ public class DanceArrowChecker : MonoBehaviour
             }
             // Sprite state is the direction plus one, so this line never sets state 0; direction 3
             // gives state 4.
-            spriteManager.state = lastState + 1;
+            spriteManager.state = lastDirection + 1;
         }
     }
 
@@ -39,7 +39,7 @@ public class DanceArrowChecker : MonoBehaviour
 
             currentObject = collision.gameObject;
             DanceArrow danceArrow = collision.GetComponent<DanceArrow>();
-            lastState = danceArrow.GetDirection();
+            lastDirection = danceArrow.GetDirection();
             KeyCode key = KeyCode.Escape;
             // Directions map clockwise from up, matching the quarter-turn rotation DanceArrow
             // applies.
