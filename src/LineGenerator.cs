@@ -108,12 +108,9 @@ public class LineGenerator : MonoBehaviour
 
         moveLine.moveVel = moveSpeedStart;
 
-        GameObject lu = lineUp.gameObject; //reference script
-        GameObject lb = lineBottom.gameObject;
-
         // Colliders must be rebuilt after SetPositions, as they read the points back from the
         // renderer.
-        lu.GetComponent<SetColliderLineRenderer>().SetCollider();
-        lb.GetComponent<SetColliderLineRenderer>().SetCollider();
+        lineUp.GetComponent<SetColliderLineRenderer>().SetCollider();
+        lineBottom.GetComponent<SetColliderLineRenderer>().SetCollider();
     }
 }
