@@ -25,18 +25,14 @@ public class SetColliderLineRenderer : MonoBehaviour
         
         //initalize side-variables
         Vector3[] lineDots = new Vector3[line.positionCount];
-        Vector2[] upperPoints = new Vector2[line.positionCount];
-        Vector2[] bottomPoints = new Vector2[line.positionCount];
         Vector2[] collideArray = new Vector2[line.positionCount * 2];
         // Half the start width on each side; any taper set on the renderer's end width is ignored.
         float lineWidth = line.startWidth / 2;
 
         line.GetPositions(lineDots);
 
-        for (int i = 0; i < line.positionCount; i++) //set the upper and lower edge points of the line and fill the collideArray with them
+        for (int i = 0; i < line.positionCount; i++) //fill the collideArray with the upper and lower edge points of the line
         {
-            upperPoints[i] = new Vector2(lineDots[i].x, lineDots[i].y + lineWidth);
-            bottomPoints[i] = new Vector2(lineDots[i].x, lineDots[i].y - lineWidth);
             collideArray[line.positionCount * 2 - i - 1] = new Vector2(lineDots[i].x, lineDots[i].y + lineWidth);
             collideArray[i] = new Vector2(lineDots[i].x, lineDots[i].y - lineWidth);
         }
