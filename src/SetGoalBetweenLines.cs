@@ -24,8 +24,6 @@ public class SetGoalBetweenLines : MonoBehaviour
         Vector3 uLine = lineTop.gameObject.transform.position + lineTop.GetPosition(lineTop.positionCount - 1); //gets the local position of the final dot the line uses (adds the initial positon to get the actual position of the lines end)
         Vector3 lLine = lineBottom.gameObject.transform.position + lineBottom.GetPosition(lineBottom.positionCount - 1);
 
-        Vector3 localPosDifference = transform.parent.position;
-
         transform.position = lLine; //sets the goal exactly to the end of the line (bottom one)
         // Moves the goal up by half the gap between both line ends, centring it vertically.
         transform.position += new Vector3(0f, (uLine.y - lLine.y) / 2, 0f); //adds to the bottom part of the line a part of the length of the remaining line to set the goal object inbetween the lines
